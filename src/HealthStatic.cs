@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; it has no effect beyond being attached.
+/// </summary>
+public class HealthStatic : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
