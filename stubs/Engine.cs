@@ -198,13 +198,14 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Removes every object at once and releases the keys, for a fresh scene.</summary>
+        /// <summary>Removes every object at once, unnames the scene and releases the keys, for a fresh start.</summary>
         public static void Reset()
         {
             objects.ToList().ForEach(Kill);
             doomed.Clear();
             touching.Clear();
             sceneToLoad = null;
+            SceneManagement.SceneManager.active = "";
             Keyboard.current.ReleaseAll();
         }
 

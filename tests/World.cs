@@ -1,0 +1,43 @@
+using System.Linq;
+using UnityEngine;
+
+/// <summary>A fresh scene for each test: the scripts' statics back to their start and an AudioManager.</summary>
+static class World
+{
+    public static AudioManager Audio;
+
+    public static void Fresh()
+    {
+        Engine.Reset();
+        PauseMenu.isPaused = false;
+        PauseMenu.fullscreen = 0;
+        static1.coins = static1.potions = 0;
+        static1.healthmax = static2.healthmax2 = 10;
+        static1.weapons1 = new[] { 1, 0, 0, 0 };
+        static2.weapons2 = new[] { 1, 0, 0, 0 };
+        static1.Costs = new[] { 0, 50, 100, 75, 20, 50 };
+        loading.loader = 1.5f;
+        loading.begin_loading = -1;
+        LevelChange.x = LevelChange.y = 0f;
+        LevelChange.coin_count = LevelChange.potion_count = 0;
+        BossScript.EvilGuyHealth = 3;
+        BossScript.AttacksThrown = BossScript.LockedPlayerCannon = 0;
+        BossScript.useCannon = false;
+        FadeOutBoss.transparency = 1f;
+        Audio = Level.Audio();
+    }
+
+    public static void Run(float seconds)
+    {
+        for (int frame = (int)System.Math.Round(seconds / 0.02f); frame > 0; frame--)
+        {
+            Engine.Step(0.02f);
+        }
+    }
+
+    public static bool Played(string name) => Audio.sounds.First(s => s.name == name).source.isPlaying;
+
+    public static void Hush() => Audio.sounds.ToList().ForEach(s => s.source.Stop());
+
+    public static Vector3 At(GameObject obj) => obj.transform.position;
+}
