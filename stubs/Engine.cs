@@ -156,9 +156,9 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        static readonly Dictionary<Object, float> doomed = new Dictionary<Object, float>();
+        static readonly Dictionary<Object, double> doomed = new Dictionary<Object, double>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-        static float now;
+        static double now;
         internal static string sceneToLoad;
 
         /// <summary>
@@ -214,8 +214,8 @@ namespace UnityEngine
 
         internal static void Doom(Object obj, float seconds)
         {
-            float when = now + seconds - 0.0001f;
-            doomed[obj] = doomed.TryGetValue(obj, out float earlier) ? System.Math.Min(earlier, when) : when;
+            double when = now + seconds - 0.0001;
+            doomed[obj] = doomed.TryGetValue(obj, out double earlier) ? System.Math.Min(earlier, when) : when;
         }
 
         internal static void Wake(GameObject obj)
@@ -299,8 +299,13 @@ namespace UnityEngine
 
         static Transform Root(Transform t) => t.parent == null ? t : Root(t.parent);
 
+        /// <summary>An object whose destroy is due gets no more trigger or collision messages.</summary>
         static void SendAll(GameObject obj, string message, object argument)
         {
+            if (doomed.TryGetValue(obj, out double when) && when <= now)
+            {
+                return;
+            }
             obj.components.OfType<MonoBehaviour>().ToList().ForEach(b => Send(b, message, argument));
         }
 

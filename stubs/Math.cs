@@ -65,7 +65,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
+
+        public static void InitState(int seed) => random = new System.Random(seed);
 
         /// <summary>From min up to, not including, max.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
