@@ -106,4 +106,18 @@ public static class Level
         damage.knockback = 3f;
         return enemy;
     }
+
+    /// <summary>The level exit; in the shop (shop true) it leads to the level saved on the way in.</summary>
+    public static LevelChange Exit(GameObject player1, GameObject player2, float x, bool shop)
+    {
+        GameObject exit = Block("Exit", "Untagged", x, 0f, 1f, 2f, true);
+        LevelChange change = exit.AddComponent<LevelChange>();
+        change.Player = player1;
+        change.Player2 = player2;
+        change.current_scene = "level 1";
+        change.next_scene = "level 2";
+        change.IsShop = shop;
+        exit.SetActive(true);
+        return change;
+    }
 }

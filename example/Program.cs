@@ -22,17 +22,13 @@ feet.transform.parent = skeletonEnemy.transform;
 feet.AddComponent<forward_walk>();
 skeletonEnemy.SetActive(true);
 
-GameObject exit = Level.Block("Exit", "Untagged", 8f, 0f, 1f, 2f, true);
-LevelChange levelChange = exit.AddComponent<LevelChange>();
-levelChange.Player = player1;
-levelChange.Player2 = player2;
-levelChange.current_scene = "level 1";
-levelChange.next_scene = "level 2";
-exit.SetActive(true);
+Level.Exit(player1, player2, 8f, false);
+bool quit = false;
+Application.quitting += () => quit = true;
 
 void Run(float seconds)
 {
-    for (float t = 0f; t < seconds && SceneManager.GetActiveScene().name == "level 1"; t += 0.02f)
+    for (float t = 0f; t < seconds && !quit && SceneManager.GetActiveScene().name == "level 1"; t += 0.02f)
     {
         Engine.Step(0.02f);
     }

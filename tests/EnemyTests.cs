@@ -9,12 +9,9 @@ public class EnemyTests
 
     public EnemyTests()
     {
-        World.Fresh();
-        Level.Block("Ground", "ground", 0f, -1f, 40f, 1f).SetActive(true);
-        player1 = Level.Player("Player", 0f, -0.05f);
-        player2 = Level.Player("Player2", -3f, -0.05f);
+        World.Players();
+        (player1, player2) = (World.Player1, World.Player2);
         hurt1 = player1.GetComponent<player_hurt>();
-        World.Run(1.1f);
     }
 
     GameObject Enemy(float x, float y = -0.05f) => Level.Enemy("Enemy", x, y, player1, player2);

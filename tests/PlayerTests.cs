@@ -11,16 +11,12 @@ public class PlayerTests
 
     public PlayerTests()
     {
-        World.Fresh();
-        Level.Block("Ground", "ground", 0f, -1f, 40f, 1f).SetActive(true);
-        player1 = Level.Player("Player", 0f, -0.05f);
-        player2 = Level.Player("Player2", -3f, -0.05f);
+        World.Players();
+        (player1, player2) = (World.Player1, World.Player2);
         move1 = player1.GetComponent<player_movement>();
         move2 = player2.GetComponent<player_movement>();
         hurt1 = player1.GetComponent<player_hurt>();
         hurt2 = player2.GetComponent<player_hurt>();
-        World.Run(1.1f);
-        World.Hush();
     }
 
     static void Tap(Key key)

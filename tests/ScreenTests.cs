@@ -149,25 +149,12 @@ public class ScreenTests
         Assert.True(overlay.color.a >= 1.5f);
     }
 
-    static LevelChange Exit(GameObject player1, GameObject player2, bool shop)
-    {
-        GameObject exit = Level.Block("Exit", "Untagged", 5f, 0f, 1f, 2f, true);
-        LevelChange change = exit.AddComponent<LevelChange>();
-        change.Player = player1;
-        change.Player2 = player2;
-        change.current_scene = "level 1";
-        change.next_scene = "level 2";
-        change.IsShop = shop;
-        exit.SetActive(true);
-        return change;
-    }
-
     [Fact]
     public void LevelExitGoesThroughTheShopToTheNextLevel()
     {
         Level.PauseAndLoading();
         GameObject player1 = Level.Player("Player", 0f, 0f), player2 = Level.Player("Player2", -1f, 0f);
-        Exit(player1, player2, false);
+        Level.Exit(player1, player2, 5f, false);
         World.Run(1f);
         static1.coins = 7;
         static1.potions = 2;
@@ -184,7 +171,7 @@ public class ScreenTests
         Level.PauseAndLoading();
         player1 = Level.Player("Player", 0f, 0f);
         player2 = Level.Player("Player2", -1f, 0f);
-        Exit(player1, player2, true);
+        Level.Exit(player1, player2, 5f, true);
         World.Run(1f);
         Assert.Equal("Shop", Scene);
         player1.transform.position = new Vector2(5f, 0f);
@@ -197,7 +184,7 @@ public class ScreenTests
     {
         Level.PauseAndLoading();
         GameObject player1 = Level.Player("Player", 0f, 0f), player2 = Level.Player("Player2", -1f, 0f);
-        Exit(player1, player2, false);
+        Level.Exit(player1, player2, 5f, false);
         LevelChange.coin_count = 3;
         LevelChange.potion_count = 1;
         static1.coins = 9;

@@ -5,6 +5,7 @@ using UnityEngine;
 static class World
 {
     public static AudioManager Audio;
+    public static GameObject Player1, Player2;
 
     public static void Fresh()
     {
@@ -25,6 +26,17 @@ static class World
         BossScript.useCannon = false;
         FadeOutBoss.transparency = 1f;
         Audio = Level.Audio();
+    }
+
+    /// <summary>Fresh, with both players on the ground, past their first second's auto-heal.</summary>
+    public static void Players()
+    {
+        Fresh();
+        Level.Block("Ground", "ground", 0f, -1f, 40f, 1f).SetActive(true);
+        Player1 = Level.Player("Player", 0f, -0.05f);
+        Player2 = Level.Player("Player2", -3f, -0.05f);
+        Run(1.1f);
+        Hush();
     }
 
     public static void Run(float seconds)
