@@ -15,7 +15,7 @@ namespace UnityEngine
         /// <summary>Carried out at the end of the step, or at the first step end t seconds later.</summary>
         public static void Destroy(Object obj, float t = 0f) => Engine.Doom(obj, t);
 
-        /// <summary>Copies the object with its components' field values; the copy is live.</summary>
+        /// <summary>Copies the object (not its children) with its components' field values; the copy is live.</summary>
         public static GameObject Instantiate(GameObject original) => original.Copy();
 
         public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
