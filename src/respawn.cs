@@ -87,13 +87,12 @@ public class respawn : MonoBehaviour
             else
             {
                 can_spawn = 2;
-                // When blocked, the probe side is flipped; the can_spawn reset means the next call
-                // spawns without checking that side.
+                // When blocked, the probe moves to the partner's other side and is checked there.
                 distance = distance * -1;
+                transform.position = new Vector2(Player2.transform.position.x - distance, Player2.transform.position.y + 0.1f);
             }
         }
-        // Player 2 waits while can_spawn is 0 and gets no side swap.
-        if (respawning_2 < 0 && trying_respawn_2 == 1 && can_spawn == 2)
+        if (respawning_2 < 0 && trying_respawn_2 == 1)
         {
             if (can_spawn == 2)
             {
@@ -104,6 +103,12 @@ public class respawn : MonoBehaviour
                 trying_respawn_2 = 0;
                 player2_dead.ouch = 1;
                 player2_dead.time_since_ouch = -1;
+            }
+            else
+            {
+                can_spawn = 2;
+                distance = distance * -1;
+                transform.position = new Vector2(Player.transform.position.x - distance, Player.transform.position.y + 0.1f);
             }
         }
 

@@ -142,7 +142,7 @@ public class EnemyTests
     {
         GameObject enemy = Enemy(3f, 5f);
         enemy.AddComponent<skeleton>();
-        Feet<forward_walk>(enemy, -0.3f).SetActive(true);
+        Feet<forward_walk>(enemy, 0.3f).SetActive(true);
         enemy.SetActive(true);
         Rigidbody2D body = enemy.GetComponent<Rigidbody2D>();
         World.Run(0.04f);

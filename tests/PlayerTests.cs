@@ -293,14 +293,19 @@ public class PlayerTests
         Assert.Equal(-5f, World.At(player1).y);
     }
 
-    [Fact]
-    public void DeadPlayerRespawnsBesideThePartnerTenSecondsLater()
+    void Probe()
     {
         GameObject probe = Level.Block("Respawn", "Untagged", 0f, 5f, 0.2f, 0.2f, true);
         respawn spawner = probe.AddComponent<respawn>();
         spawner.Player = player1;
         spawner.Player2 = player2;
         probe.SetActive(true);
+    }
+
+    [Fact]
+    public void DeadPlayerRespawnsBesideThePartnerTenSecondsLater()
+    {
+        Probe();
         hurt1.health = 0f;
         World.Run(0.1f);
         Assert.True(World.Played("Death"));
@@ -313,6 +318,26 @@ public class PlayerTests
         Assert.True(World.Played("Respawn"));
         Assert.Equal(-3.5f, World.At(player1).x, 2);
         Assert.Equal(0.05f, World.At(player1).y, 2);
+    }
+
+    [Fact]
+    public void DeadPlayerBlockedByGroundRespawnsOnThePartnersOtherSide()
+    {
+        Probe();
+        GameObject wall = Level.Block("Wall", "ground", 2.5f, 0.05f, 0.6f, 0.6f);
+        wall.SetActive(true);
+        foreach ((GameObject dead, GameObject partner, player_hurt hurt) in new[] { (player1, player2, hurt1), (player2, player1, hurt2) })
+        {
+            partner.transform.position = new Vector2(3f, -0.05f);
+            dead.transform.position = new Vector2(-3f, -0.05f);
+            World.Run(0.1f);
+            hurt.health = 0f;
+            World.Run(19.6f);
+            Assert.Equal(0f, hurt.health);
+            World.Run(0.6f);
+            Assert.Equal(1f, hurt.health);
+            Assert.Equal(3.5f, World.At(dead).x, 2);
+        }
     }
 
     [Fact]
