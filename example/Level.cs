@@ -107,6 +107,15 @@ public static class Level
         return enemy;
     }
 
+    /// <summary>An inactive ground probe T (forward_walk or back_walk) at the enemy's feet, dx from it along x; a child, so it flips with the enemy.</summary>
+    public static GameObject Feet<T>(GameObject enemy, float dx) where T : MonoBehaviour, new()
+    {
+        GameObject feet = Block(enemy.name + " feet", "Untagged", enemy.transform.position.x + dx, enemy.transform.position.y - 0.45f, 0.2f, 0.2f, true);
+        feet.transform.parent = enemy.transform;
+        feet.AddComponent<T>();
+        return feet;
+    }
+
     /// <summary>The level exit; in the shop (shop true) it leads to the level saved on the way in.</summary>
     public static LevelChange Exit(GameObject player1, GameObject player2, float x, bool shop)
     {

@@ -17,10 +17,7 @@ Level.Block("Coin", "Coin", 5f, 0f, 0.4f, 0.4f, true).SetActive(true);
 
 GameObject skeletonEnemy = Level.Enemy("Skeleton", 3f, -0.05f, player1, player2);
 skeletonEnemy.AddComponent<skeleton>();
-GameObject feet = Level.Block("Skeleton feet", "Untagged", 3.3f, -0.5f, 0.2f, 0.2f, true);
-feet.transform.parent = skeletonEnemy.transform;
-feet.AddComponent<forward_walk>();
-feet.SetActive(true);
+Level.Feet<forward_walk>(skeletonEnemy, 0.3f).SetActive(true);
 skeletonEnemy.SetActive(true);
 
 Level.Exit(player1, player2, 8f, false);

@@ -16,14 +16,6 @@ public class EnemyTests
 
     GameObject Enemy(float x, float y = -0.05f) => Level.Enemy("Enemy", x, y, player1, player2);
 
-    static GameObject Feet<T>(GameObject enemy, float dx) where T : MonoBehaviour, new()
-    {
-        GameObject feet = Level.Block("Feet", "Untagged", enemy.transform.position.x + dx, enemy.transform.position.y - 0.45f, 0.2f, 0.2f, true);
-        feet.transform.parent = enemy.transform;
-        feet.AddComponent<T>();
-        return feet;
-    }
-
     static void Away(GameObject obj, Vector2 back)
     {
         obj.transform.position = new Vector2(50f, 50f);
@@ -142,7 +134,7 @@ public class EnemyTests
     {
         GameObject enemy = Enemy(3f, 5f);
         enemy.AddComponent<skeleton>();
-        Feet<forward_walk>(enemy, 0.3f).SetActive(true);
+        Level.Feet<forward_walk>(enemy, 0.3f).SetActive(true);
         enemy.SetActive(true);
         Rigidbody2D body = enemy.GetComponent<Rigidbody2D>();
         World.Run(0.04f);
@@ -168,7 +160,7 @@ public class EnemyTests
         GameObject arrowPrefab = Level.Block("Arrow", "Untagged", 0f, 0f, 0.3f, 0.1f, true);
         arrowPrefab.AddComponent<arrow>();
         knight.Arrow = arrowPrefab;
-        Feet<back_walk>(enemy, 0.3f).SetActive(true);
+        Level.Feet<back_walk>(enemy, 0.3f).SetActive(true);
         enemy.SetActive(true);
         World.Run(4.02f);
         Assert.Equal(-1f, enemy.transform.localScale.x);
