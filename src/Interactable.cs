@@ -11,6 +11,7 @@ public class Interactable : MonoBehaviour
     coin_collect money;
     public GameObject Player;
     int down_held = 0;
+    int opened = 0;
     void Start()
     {
         money = Player.GetComponent<coin_collect>();
@@ -35,10 +36,11 @@ public class Interactable : MonoBehaviour
     {
         if(collision.gameObject.CompareTag("Player")) {
             Debug.Log("Player now in range");
-            if (down_held > 0) {
+            if (down_held > 0 && opened == 0) {
                 Debug.Log("Chest is now open");
                 // Both players add to the same static1.coins total.
                 static1.coins += 20;
+                opened = 1;
                 Destroy(this.gameObject);
                 FindObjectOfType<AudioManager>().Play("Chest");
             }
@@ -48,9 +50,10 @@ public class Interactable : MonoBehaviour
             Debug.Log("Player2 now in range");
             // The second player is read straight from the keyboard each physics step instead of
             // through open().
-            if (Keyboard.current[Key.DownArrow].isPressed) {
+            if (Keyboard.current[Key.DownArrow].isPressed && opened == 0) {
                 Debug.Log("Chest is now open");
                 static1.coins += 20;
+                opened = 1;
                 Destroy(this.gameObject);
                 FindObjectOfType<AudioManager>().Play("Chest");
             }

@@ -46,12 +46,12 @@ public class MainMenu : MonoBehaviour
         if(PauseMenu.fullscreen == 0)
         {
             PauseMenu.fullscreen = 1;
-            Screen.SetResolution(1960, 1080, true);
+            Screen.SetResolution(1920, 1080, true);
         }
         else
         {
             PauseMenu.fullscreen = 0;
-            Screen.SetResolution(1960, 1080, false);
+            Screen.SetResolution(1920, 1080, false);
         }
     }
     public void QuitGame()

@@ -30,7 +30,7 @@ public class MireRelIntro_Script : MonoBehaviour
         }
         timer += Time.deltaTime;
         //disolve
-        if (timer >= time)
+        if (timer >= time && CanContinue == false)
         {
             // Example: starting at 7.85 s, the next sprite lasts 7.35 s.
             time -= 0.5f;

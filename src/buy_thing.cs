@@ -37,9 +37,10 @@ public class buy_thing : MonoBehaviour
         buying--;
         buying2--;
         open2();
-        // Potion and health items can stay after purchase and health changes price, so the label
-        // is refreshed every frame.
+        // Potion and health items can stay after purchase and health changes price, so the price
+        // and label are refreshed every frame.
         if(item > 3) {
+            Cost = static1.Costs[item];
             CostText.text = (Cost).ToString();
         }
     }

@@ -42,12 +42,12 @@ public class cannonball : MonoBehaviour
             if (BossScript.LockedPlayerCannon == 0)
             {
                 player_position = new Vector2(Player1.transform.position.x, Player1.transform.position.y);
-                direction = new Vector2(Player1.transform.position.x - 5.02f, Player1.transform.position.y - 1.12f);
+                direction = new Vector2(Player1.transform.position.x - transform.position.x, Player1.transform.position.y - transform.position.y);
             }
             else
             {
                 player_position = new Vector2(Player2.transform.position.x, Player2.transform.position.y);
-                direction = new Vector2(Player2.transform.position.x - 5.02f, Player2.transform.position.y - 1.12f);
+                direction = new Vector2(Player2.transform.position.x - transform.position.x, Player2.transform.position.y - transform.position.y);
             }
             // Dividing direction by its length over 1.5 gives a constant speed of 1.5 whatever the
             // distance.

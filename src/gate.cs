@@ -31,11 +31,16 @@ public class gate : MonoBehaviour
         else if (gate_time > 0.02f && movement > 0)
         {
             movement -= 0.06f;
+            gate_time = 0;
         }
 
         if(movement > max_movement)
         {
             movement = max_movement;
+        }
+        if(movement < 0)
+        {
+            movement = 0;
         }
         transform.position = new Vector2(transform.position.x, y + movement);
     }

@@ -29,13 +29,13 @@ public class respawn : MonoBehaviour
     {
 
 
-        //if dead, reset cooldown (10 seconds)
-        if(player1_dead.health <= 0 && respawning_1 <= 0)
+        //if dead, reset cooldown (10 seconds), unless a respawn is already being tried
+        if(player1_dead.health <= 0 && respawning_1 <= 0 && trying_respawn_1 == 0)
         {
             respawning_1 = 10;
             FindObjectOfType<AudioManager>().Play("Death");
         }
-        if (player2_dead.health <= 0 && respawning_2 <= 0)
+        if (player2_dead.health <= 0 && respawning_2 <= 0 && trying_respawn_2 == 0)
         {
             respawning_2 = 10;
             FindObjectOfType<AudioManager>().Play("Death");

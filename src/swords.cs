@@ -30,8 +30,8 @@ public class swords : MonoBehaviour
     {
         if (PauseMenu.isPaused == false)
         {
-            // A zero offset on either axis stops the sword from moving at all.
-            if (is_rotating == 1 && magnet_x != 0 && magnet_y != 0)
+            // Only a zero offset on both axes leaves the sword where it is.
+            if (is_rotating == 1 && (magnet_x != 0 || magnet_y != 0))
             {
                 transform.localRotation = Quaternion.Euler(0f, 0f, rotation);
                 rotation += 8;

@@ -66,8 +66,10 @@ public class HazardTests
         Assert.Equal(4f, World.At(door).y, 3);
         Assert.Equal(-0.4f, World.At(plate).y, 3);
         player1.transform.position = new Vector2(0f, -0.05f);
+        World.Run(1f);
+        Assert.InRange(World.At(door).y, 2.9f, 3.3f);
         World.Run(1.6f);
-        Assert.InRange(World.At(door).y, 0.93f, 1.01f);
+        Assert.Equal(1f, World.At(door).y, 3);
     }
 
     [Fact]
@@ -204,6 +206,20 @@ public class HazardTests
         Assert.Equal(8f, hurt1.health);
         World.Run(0.8f);
         Assert.Null(strike.GetComponent<lightning>());
+    }
+
+    [Fact]
+    public void CannonballTurnsAfterTheLockedPlayerWhoMoves()
+    {
+        GameObject ball = Object.Instantiate(Boss(100f).cannonball);
+        ball.transform.position = new Vector2(5.02f, 1.12f);
+        while (World.At(ball).x > 2.5f)
+        {
+            Engine.Step(0.02f);
+        }
+        player1.transform.position = new Vector2(3.5f, -0.05f);
+        World.Run(1.5f);
+        Assert.Equal(8f, hurt1.health);
     }
 
     [Fact]

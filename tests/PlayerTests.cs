@@ -332,10 +332,12 @@ public class PlayerTests
             dead.transform.position = new Vector2(-3f, -0.05f);
             World.Run(0.1f);
             hurt.health = 0f;
-            World.Run(19.6f);
+            World.Run(9.8f);
             Assert.Equal(0f, hurt.health);
-            World.Run(0.6f);
+            World.Hush();
+            World.Run(0.4f);
             Assert.Equal(1f, hurt.health);
+            Assert.False(World.Played("Death"));
             Assert.Equal(3.5f, World.At(dead).x, 2);
         }
     }

@@ -22,9 +22,9 @@ public class ScreenTests
     }
 
     [Fact]
-    public void StudioIntroFadesThroughShorterSlidesAndOpensTheIntroFromTheSecond()
+    public void StudioIntroFadesToTheLastSlideWhichStaysAndOpensTheIntro()
     {
-        MireRelIntro_Script intro = Slides<MireRelIntro_Script>(3);
+        MireRelIntro_Script intro = Slides<MireRelIntro_Script>(2);
         SpriteRenderer renderer = intro.spriteRenderer;
         World.Run(1f);
         Assert.InRange(renderer.color.a, 0.4f, 0.6f);
@@ -35,10 +35,8 @@ public class ScreenTests
         Assert.Equal("", Scene);
         World.Run(0.2f);
         Assert.Equal("slide1", renderer.sprite.name);
-        World.Run(7.2f);
+        World.Run(20f);
         Assert.Equal("slide1", renderer.sprite.name);
-        World.Run(0.2f);
-        Assert.Equal("slide2", renderer.sprite.name);
         intro.Menu();
         World.Run(0.02f);
         Assert.Equal("Intro", Scene);
@@ -111,7 +109,7 @@ public class ScreenTests
         menu.ChangeResolution();
         Assert.Equal(1, PauseMenu.fullscreen);
         Assert.True(Screen.fullScreen);
-        Assert.Equal(1960, Screen.width);
+        Assert.Equal(1920, Screen.width);
         menu.ChangeResolution();
         Assert.Equal(0, PauseMenu.fullscreen);
         Assert.False(Screen.fullScreen);
