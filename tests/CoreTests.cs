@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
 
-// Issue 2: sounds, pause and player 1's Controls.
+// Sounds, pause and player 1's Controls.
 public class CoreTests
 {
     public CoreTests() => World.Fresh();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 5: enemies, each joined with both players, enemy_agro and enemy_damage.
+// Enemies, each joined with both players, enemy_agro and enemy_damage.
 public class EnemyTests
 {
     readonly GameObject player1, player2;

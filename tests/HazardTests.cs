@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 6: level hazards and the boss fight.
+// Level hazards and the boss fight.
 public class HazardTests
 {
     readonly GameObject player1, player2;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
 
-// Issue 4: the players' jobs, both players built as level 1 joins them, on the ground.
+// What the players do, both built as level 1 joins them, on the ground.
 public class PlayerTests
 {
     readonly GameObject player1, player2;

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 3: screens and level flow.
+// Screens and level flow.
 public class ScreenTests
 {
     public ScreenTests() => World.Fresh();
