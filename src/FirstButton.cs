@@ -10,6 +10,6 @@ public class FirstButton : MonoBehaviour
     void Start()
     {
         // Preselects a button so a controller or keyboard can navigate the menu without a mouse.
-        EventSystem.current.SetSelectedGameObject(PlayButton.gameObject);
+        EventSystem.current.SetSelectedGameObject(PlayButton);
     }
 }

@@ -37,7 +37,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         /// <summary>An inactive object (a prefab) stays out of the frame step; activating it wakes its components.</summary>
