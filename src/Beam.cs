@@ -36,7 +36,7 @@ public class beam : MonoBehaviour
         //destroy the attack after life_time is over
         life_time -= Time.deltaTime;
         // The lower bound means the destroy only fires while life_time sits between 0 and -1.
-        if(life_time <= 0 && life_time >= -1*1)
+        if(life_time <= 0 && life_time >= -1)
         {
             Destroy(gameObject);
         }

@@ -180,9 +180,8 @@ public class BossScript : MonoBehaviour
         flying_sword swordScript = newSword.GetComponent<flying_sword>();
         newSword.transform.position = new Vector2(sword_x, 3f);
         swordScript.self_x = sword_x;
-        int player = Random.Range(1, 3);
         swordScript.activated = 1f;
-        swordScript.player = player;
+        swordScript.player = Random.Range(1, 3);
         swordScript.Player = Player1;
         swordScript.Player2 = Player2;
         timer = 3f;

@@ -120,7 +120,7 @@ public class PlayerAttack : MonoBehaviour
         // Only weapon 3 fires a beam, with its damage taken from dmg_logs.
         if (script.weapon_selected ==3)
         {
-            GameObject new_beam = Instantiate(Beam) as GameObject;
+            GameObject new_beam = Instantiate(Beam);
             // The beam is scaled to a tenth of the player, keeping the facing sign.
             new_beam.transform.localScale = transform.localScale/10;
             new_beam.transform.position = transform.position;

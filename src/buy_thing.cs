@@ -24,7 +24,7 @@ public class buy_thing : MonoBehaviour
         // and spriteArray is never picked.
         item = Random.Range(1, 6);
         Cost = static1.Costs[item];
-        CostText.text = (Cost).ToString();
+        CostText.text = Cost.ToString();
         spriteRenderer.sprite = spriteArray[item];
     }
 
@@ -41,7 +41,7 @@ public class buy_thing : MonoBehaviour
         // and label are refreshed every frame.
         if(item > 3) {
             Cost = static1.Costs[item];
-            CostText.text = (Cost).ToString();
+            CostText.text = Cost.ToString();
         }
     }
 

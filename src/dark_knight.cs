@@ -73,7 +73,7 @@ public class dark_knight : MonoBehaviour
 
     private void create_arrow()
     {
-        GameObject new_arrow = Instantiate(Arrow) as GameObject;
+        GameObject new_arrow = Instantiate(Arrow);
         arrow script = new_arrow.GetComponent<arrow>();
         new_arrow.transform.localScale = -transform.localScale; //Since the dark knight is facing away from the player he must fire the arrow in the direction away from him
         new_arrow.transform.position = new Vector2(transform.position.x, transform.position.y+0.1f);
