@@ -21,13 +21,13 @@ public class PlayerAttack : MonoBehaviour
     /// 0.2.
     /// </summary>
     int[] dmg_logs = { 2, 3, 5, 2 };//array for the durability and damage of the weapons.
-    player_movement sword_damage;
+    player_movement movement_script;
 
     private void Awake()
     {
 
         Sword.enabled = false;
-        sword_damage = gameObject.GetComponent<player_movement>();
+        movement_script = gameObject.GetComponent<player_movement>();
         
     }
 
@@ -85,11 +85,11 @@ public class PlayerAttack : MonoBehaviour
         if (!PauseMenu.isPaused)
         {
 
-            if (!attacking && swing_time > dmg_logs[sword_damage.weapon_selected] / 10f)
+            if (!attacking && swing_time > dmg_logs[movement_script.weapon_selected] / 10f)
             {
                 attacking = true;
                 // Swing speed per step: weapon cost 2 gives 12, cost 5 gives 8.4.
-                direction = 12f / dmg_logs[sword_damage.weapon_selected] + 6f;
+                direction = 12f / dmg_logs[movement_script.weapon_selected] + 6f;
                 attackTimer = attackCooldown;
             }
         }
@@ -104,11 +104,11 @@ public class PlayerAttack : MonoBehaviour
             {
                 if (gameObject.tag == "Player2")
                 {
-                    if (!attacking && swing_time > dmg_logs[sword_damage.weapon_selected] / 10f)
+                    if (!attacking && swing_time > dmg_logs[movement_script.weapon_selected] / 10f)
                     {
                         attacking = true;
                         attackTimer = attackCooldown;
-                        direction = 12f / dmg_logs[sword_damage.weapon_selected] + 6f;
+                        direction = 12f / dmg_logs[movement_script.weapon_selected] + 6f;
                     }
                 }
             }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Sword : MonoBehaviour
 {
     enemy_damage enemy_script;
-    player_movement sword_damage;
+    player_movement movement_script;
     /// <summary>
     /// Damage per weapon slot, indexed by weapon_selected, so it must keep one entry per slot in
     /// player_movement.weapons.
@@ -19,14 +19,14 @@ public class Sword : MonoBehaviour
     void Start()
     {
         spriteRenderer = GetComponent<SpriteRenderer>();
-        sword_damage = gameObject.transform.parent.GetComponent<player_movement>();
+        movement_script = gameObject.transform.parent.GetComponent<player_movement>();
     }
 
     // Update is called once per frame
     public void Update()
     {
         // spriteArray needs at least four sprites, one per weapon slot, or this indexing throws.
-        spriteRenderer.sprite = spriteArray[sword_damage.weapon_selected];
+        spriteRenderer.sprite = spriteArray[movement_script.weapon_selected];
     }
 
     void OnTriggerEnter2D(Collider2D other)
@@ -39,7 +39,7 @@ public class Sword : MonoBehaviour
             if (enemy_script.ouch == 0)
             {
                 //deal damage. each sword does a different amount of damage
-                enemy_script.health -= dmg_logs[sword_damage.weapon_selected];
+                enemy_script.health -= dmg_logs[movement_script.weapon_selected];
                 
                 //knockback
                 if (other.transform.position.x > transform.position.x)
@@ -67,7 +67,7 @@ public class Sword : MonoBehaviour
                 // shield.
                 if ((transform.position.x - other.transform.position.x > 0 && other.transform.localScale.x < 0) || (transform.position.x - other.transform.position.x < 0 && other.transform.localScale.x > 0))
                 {
-                    enemy_script.health -= dmg_logs[sword_damage.weapon_selected];
+                    enemy_script.health -= dmg_logs[movement_script.weapon_selected];
                     if (other.transform.position.x > transform.position.x)
                     {
                         enemy_script.Knockback(1);
@@ -100,7 +100,7 @@ public class Sword : MonoBehaviour
         if (other.gameObject.tag == "Ice")
         {
             //ice fades if it has fire on it
-            if(sword_damage.weapon_selected == 2)
+            if(movement_script.weapon_selected == 2)
             {
                 // Slot 2 is the flame weapon; this runs every frame of contact while it is
                 // selected.
