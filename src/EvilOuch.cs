@@ -10,12 +10,12 @@ public class EvilOuch : MonoBehaviour
 
     Rigidbody2D rb;
     public SpriteRenderer spriteRenderer;
-    Color DC;
+    Color default_color;
     void Awake()
     {
         rb = GetComponent<Rigidbody2D>();
         // Stores the starting colour so the red flash can be undone.
-        DC = GetComponent<SpriteRenderer>().color;
+        default_color = GetComponent<SpriteRenderer>().color;
     }
 
     // Start is called before the first frame update
@@ -39,7 +39,7 @@ public class EvilOuch : MonoBehaviour
                     Debug.Log("ouch no longer.");
                     ouch = 0;
                     time_since_ouch = 0f;
-                    GetComponent<SpriteRenderer>().color = DC;
+                    GetComponent<SpriteRenderer>().color = default_color;
                 }
             }
 

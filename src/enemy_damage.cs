@@ -12,12 +12,12 @@ public class enemy_damage : MonoBehaviour
     public int damage;
     private Rigidbody2D rb;
     public SpriteRenderer spriteRenderer;
-    private Color DC;
+    private Color default_color;
 
     private void Awake()
     {
         rb = GetComponent<Rigidbody2D>();
-        DC = GetComponent<SpriteRenderer>().color;
+        default_color = GetComponent<SpriteRenderer>().color;
     }
     void Update()
     {
@@ -32,7 +32,7 @@ public class enemy_damage : MonoBehaviour
                 Debug.Log("ouch no longer.");
                 ouch = 0;
                 time_since_ouch = 0f;
-                GetComponent<SpriteRenderer>().color = DC;
+                GetComponent<SpriteRenderer>().color = default_color;
             }
 
         }

@@ -17,7 +17,7 @@ public class player_hurt : MonoBehaviour
     public int ouch;
     public float time_since_ouch;
     public player_movement stunning;
-    private Color DC;
+    private Color default_color;
 
 
 
@@ -29,7 +29,7 @@ public class player_hurt : MonoBehaviour
 
     private void Awake()
     {
-        DC = GetComponent<SpriteRenderer>().color;
+        default_color = GetComponent<SpriteRenderer>().color;
         controls = new Controls();
         controls.Gameplay.Move.performed += cntxt => move = cntxt.ReadValue<Vector2>();
         controls.Gameplay.Move.canceled += cntxt => move = Vector2.zero;
@@ -63,7 +63,7 @@ public class player_hurt : MonoBehaviour
             if (time_since_ouch > 0.5f)
             {
                 stunning.stun = 0;
-                GetComponent<SpriteRenderer>().color = DC;
+                GetComponent<SpriteRenderer>().color = default_color;
             }
 
             if (time_since_ouch < 0.5f && time_since_ouch > 0)
