@@ -10,7 +10,7 @@ public class LevelChange : MonoBehaviour
 
     private float frame_time = 0f;
 
-    private player_hurt isdead;
+    private player_hurt hurt_script;
     public GameObject Player;
     public GameObject Player2;
 
@@ -30,7 +30,7 @@ public class LevelChange : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        isdead = Player.GetComponent<player_hurt>();
+        hurt_script = Player.GetComponent<player_hurt>();
     }
 
     // Update is called once per frame

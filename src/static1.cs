@@ -18,33 +18,33 @@ public class static1 : MonoBehaviour
     public static float healthmax = 10;
 
     //references
-    coin_collect C;
+    coin_collect coin_script;
     player_movement P1;
-    player_hurt MH;
+    player_hurt hurt_script;
     public TextMeshProUGUI PotionText;
     // Start is called before the first frame update
     void Start()
     {
-        C = GetComponent<coin_collect>();
+        coin_script = GetComponent<coin_collect>();
         P1 = GetComponent<player_movement>();
-        MH = GetComponent<player_hurt>();
+        hurt_script = GetComponent<player_hurt>();
 
 
         //to ask whats happening load infro
-        C.coins = coins;
+        coin_script.coins = coins;
         // The player and the static point at the same array, so weapons unlocked in the level are
         // kept.
         P1.weapons = weapons1;
-        MH.maxhealth = healthmax;
+        hurt_script.maxhealth = healthmax;
     }
 
     // Update is called once per frame
     void Update()
     {
         //update save for new information
-        C.coins = coins;
+        coin_script.coins = coins;
         weapons1 = P1.weapons;
-        MH.maxhealth = healthmax;
+        hurt_script.maxhealth = healthmax;
         PotionText.text = potions.ToString();
         // Counts frames, so the 300-frame potion cooldown depends on frame rate.
         potioncooldown -= 1;
@@ -54,10 +54,10 @@ public class static1 : MonoBehaviour
     public void UsePotion()
     {
         // A potion is not used when health is already full or no potions are left.
-        if(potioncooldown < 0 && MH.health != healthmax && potions > 0)
+        if(potioncooldown < 0 && hurt_script.health != healthmax && potions > 0)
         {
             potions--;
-            MH.health = healthmax;
+            hurt_script.health = healthmax;
             potioncooldown = 300;
             FindObjectOfType<AudioManager>().Play("Potion");
         }

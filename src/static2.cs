@@ -12,23 +12,23 @@ public class static2 : MonoBehaviour
     /// </summary>
     public static float healthmax2 = 10;
     player_movement P2;
-    player_hurt MH;
+    player_hurt hurt_script;
     // Start is called before the first frame update
     void Start()
     {
         P2 = GetComponent<player_movement>();
-        MH = GetComponent<player_hurt>();
+        hurt_script = GetComponent<player_hurt>();
 
         //to ask
         P2.weapons = weapons2;
-        MH.maxhealth = healthmax2; 
+        hurt_script.maxhealth = healthmax2; 
     }
 
     // Update is called once per frame
     void Update()
     {
         weapons2 = P2.weapons;
-        healthmax2 = MH.maxhealth;
+        healthmax2 = hurt_script.maxhealth;
         UsePotion();
     }
 
@@ -37,10 +37,10 @@ public class static2 : MonoBehaviour
     {
         // Player 2 shares player 1's potion stock but has no cooldown, and dead players cannot
         // drink.
-        if (static1.potions > 0 && Keyboard.current[Key.RightCtrl].wasPressedThisFrame && MH.health != MH.maxhealth && MH.health > 0)
+        if (static1.potions > 0 && Keyboard.current[Key.RightCtrl].wasPressedThisFrame && hurt_script.health != hurt_script.maxhealth && hurt_script.health > 0)
         {
             static1.potions--;
-            MH.health = healthmax2;
+            hurt_script.health = healthmax2;
             FindObjectOfType<AudioManager>().Play("Potion");
 
 
