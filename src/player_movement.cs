@@ -45,9 +45,9 @@ public class player_movement : MonoBehaviour
 
     int jumpCheat;
     int weaponCheat;
-    int pos;
-    int pos2;
-    int pos3;
+    int saved_weapon1;
+    int saved_weapon2;
+    int saved_weapon3;
 
 
     // Start is called before the first frame update
@@ -204,20 +204,20 @@ public class player_movement : MonoBehaviour
 
 
             //checking x and y velocity and initalizing it
-            Vector2 ls = rb.velocity;
+            Vector2 velocity = rb.velocity;
 
 
             //if not stunned
             if (stun == 0)
             {
                 //if not running vs a wall
-                rb.velocity = new Vector2(0, ls.y);
+                rb.velocity = new Vector2(0, velocity.y);
                 // A positive blocked means a wall to the right, so only leftward input gets
                 // through, and a negative blocked the reverse.
                 if (forces == 1 && blocked <= 0 || forces == -1 && blocked >= 0)
                 {
                     blocked = 0;
-                    rb.velocity = new Vector2(forces * speed, ls.y);
+                    rb.velocity = new Vector2(forces * speed, velocity.y);
                 }
 
             }
@@ -239,7 +239,7 @@ public class player_movement : MonoBehaviour
                 {
                 // The dash overrides normal movement for StartDashTimer seconds; the vertical
                 // speed is kept from before.
-                rb.velocity = new Vector2(transform.right.x * DashDirection * DashForce, ls.y);
+                rb.velocity = new Vector2(transform.right.x * DashDirection * DashForce, velocity.y);
                 CurrentDashTimer -= Time.deltaTime;
                 if(CurrentDashTimer <= 0)
                 {
@@ -264,9 +264,9 @@ public class player_movement : MonoBehaviour
             {
                 weaponCheat = 1;
                 // The owned weapons are saved so turning the cheat off restores them exactly.
-                pos = weapons[1];
-                pos2 = weapons[2];
-                pos3 = weapons[3];
+                saved_weapon1 = weapons[1];
+                saved_weapon2 = weapons[2];
+                saved_weapon3 = weapons[3];
                 weapons[1] = 1;
                 weapons[2] = 1;
                 weapons[3] = 1;
@@ -275,9 +275,9 @@ public class player_movement : MonoBehaviour
             else if (Keyboard.current[Key.I].wasPressedThisFrame && weaponCheat == 1)
             {
                 weaponCheat = 0;
-                weapons[1] = pos;
-                weapons[2] = pos2;
-                weapons[3] = pos3;
+                weapons[1] = saved_weapon1;
+                weapons[2] = saved_weapon2;
+                weapons[3] = saved_weapon3;
                 Debug.Log("Jump cheat deactivated");
             }
         }
