@@ -116,16 +116,15 @@ public class PlayerAttack : MonoBehaviour
     }
     private void make_beam()
     {
-        player_movement script = GetComponent<player_movement>();
         // Only weapon 3 fires a beam, with its damage taken from dmg_logs.
-        if (script.weapon_selected ==3)
+        if (movement_script.weapon_selected ==3)
         {
             GameObject new_beam = Instantiate(Beam);
             // The beam is scaled to a tenth of the player, keeping the facing sign.
             new_beam.transform.localScale = transform.localScale/10;
             new_beam.transform.position = transform.position;
 
-            new_beam.GetComponent<beam>().damage = dmg_logs[script.weapon_selected];
+            new_beam.GetComponent<beam>().damage = dmg_logs[movement_script.weapon_selected];
             new_beam.GetComponent<beam>().speed = 0.015f;
             new_beam.GetComponent<beam>().life_time = 0.5f;
             new_beam.GetComponent<beam>().direction = transform.localScale.x;
