@@ -8,7 +8,7 @@ public class magnet : MonoBehaviour
 {
     public GameObject Sword_Prefab;
     public GameObject Player;
-    player_movement Weapons;
+    player_movement movement_script;
     int sword = 1;
     public float timer;
     public Vector2 Player_position;
@@ -19,7 +19,7 @@ public class magnet : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Weapons = Player.GetComponent<player_movement>();
+        movement_script = Player.GetComponent<player_movement>();
         Player_position = new Vector2(Player.transform.position.x, Player.transform.position.y);
     }
 
@@ -34,16 +34,16 @@ public class magnet : MonoBehaviour
             if (timer < 5 + drama)
             {
                 Player.transform.position = Player_position;
-                Weapons.weapon_selected = 0;
-                Weapons.can_jump = -1;
+                movement_script.weapon_selected = 0;
+                movement_script.can_jump = -1;
             }
             // Swords 1, 2 and 3 are taken at drama + 1, 2 and 3 seconds; 4 stops the sequence.
             if (timer - drama > sword && sword != 4)
             {
                 EvilLaugh();
-                if (Weapons.weapons[sword] == 1)
+                if (movement_script.weapons[sword] == 1)
                 {
-                    Weapons.weapons[sword] = 0;
+                    movement_script.weapons[sword] = 0;
                     summon_sword();
                 }
                 sword++;
